@@ -1,5 +1,5 @@
 using UnityEngine;
-using Tools;
+using static Tools;
 
 /// <summary>
 /// Full-screen map sequence driven from OnGUI as a state machine on Estad. The grid opens, blocks

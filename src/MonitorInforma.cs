@@ -13,6 +13,7 @@ public class MonitorInforma : MonoBehaviour
 	DesktopMensage _Desk;
 
 	int Show;
+	public class MSG_TYPE { public const int NORMAL = 0; }
 	bool Cursor;
 	float ShwCursor;
 	int coluna;

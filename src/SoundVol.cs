@@ -20,7 +20,7 @@ public class SoundVol : MonoBehaviour
 	/// Plays one clip from a temporary object at this position that removes itself when the clip
 	/// ends. num must be a valid index.
 	/// </summary>
-	public void PlayAudio(int num, float _tempo)
+	public void PlayAudio(int num, float _tempo = 0)
 	{
 		if (_Audios.Length > 0) {
 			GameObject som = new GameObject ();
