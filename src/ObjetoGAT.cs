@@ -29,7 +29,7 @@ public class ObjetoGAT : MonoBehaviour
 
 	void Start () 
 	{
-		
+		AnalisaTipoGatilho ();
 	}
 
 	void Update ()
