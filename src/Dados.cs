@@ -12,9 +12,8 @@ public class Dados : MonoBehaviour
         // Stores the chosen slot (1 to 3) as the active one; every other method reads "Slt_Atual"
         // to build its "Slt<n>_" keys, so it must be called before any load or save.
         PlayerPrefs.SetInt("Slt_Atual", slt);
-        // The scene name read here lands in a local object that is never returned, so only the
-        // stored active slot has a lasting effect.
-        PlayerData dats = new PlayerData();
+        // The slot's scene goes to the loaded data, which Main.CarregarNivel loads.
+        PlayerData dats = Main._ListGat._Dados;
         int SltA = PlayerPrefs.GetInt("Slt_Atual");
         dats.Cena = PlayerPrefs.GetString("Slt" + SltA + "_Scene");
     }
@@ -275,11 +274,8 @@ public class Dados : MonoBehaviour
 					((int)3) + "_";
 
 				PlayerPrefs.SetString("[Options]", optStr);
-			} else {
-                // On first run the defaults are only written, not loaded into the fields, so the
-                // fields keep their zero or null values until Load_Options is called.
-                Load_Options();
 			}
+			Load_Options();
 		}
 
 		public void Load_Options() {

@@ -68,6 +68,8 @@ public class Saida : MonoBehaviour
 	{
 		// When locked, the reason in Frase is shown instead; Frase stays one space for areas that
 		// never set it.
+		// Once the exit is taken, later calls (ExecutaAlgo calls every frame) do nothing.
+		if (Acionado) return;
 		if (!Bloqueado) {
 			Main.SemMenu = true; //desabilita o menu de pause
 			// _NextLevel needs at least two entries.
