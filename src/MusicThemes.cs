@@ -53,8 +53,6 @@ public class MusicThemes : MonoBehaviour
 				}
 
 				if (Muda) {
-					// This fade and the volume reset below both run each frame, so volume is set
-					// back to the option level after every fade step.
 					_AS.volume -= Main._TimeGame [0] * 10f;
 					if (_AS.volume <= 0) {
 						_AS.Stop ();
@@ -72,7 +70,8 @@ public class MusicThemes : MonoBehaviour
 					modVol /= 3.5f;
 				}
 
-				_AS.volume = modVol;
+				// The option level is set only while not fading, so a fade reaches 0 and swaps the theme.
+				if (!Muda) _AS.volume = modVol;
 			} 
 		}
 	}
