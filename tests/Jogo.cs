@@ -10,7 +10,7 @@ using Xunit;
 
 static class Jogo
 {
-	static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
+	static readonly string Prefs = Path.Combine(AppContext.BaseDirectory, "tests.prefs");
 
 	// Empty PlayerPrefs, as on a first run.
 	public static void Limpa()
