@@ -82,11 +82,13 @@ public static class Assets
 	static GameObject Bala(string nome, float vel, int dano, float w)
 	{
 		var go = new GameObject(nome);
+		go.tag = "Ignorar";
 		Spr(go, nome);
 		Cenas.Box(go, w, 0.05f, true);
 		var p = go.AddComponent<Projetis>();
 		p.Velocidade = vel;
 		p.Dano = dano;
+		p._Impacto = Impacto;
 		return Host.Asset(go);
 	}
 
@@ -111,9 +113,6 @@ public static class Assets
 		Glifos = new Texture2D[57];
 		for (int i = 0; i < 57; i++) Glifos[i] = Tex("glifo" + i, 52, 64);
 
-		Tiro = Bala("Tiro", 6f, 1, 0.1f);
-		TiroInimigo = Bala("TiroInimigo", 3f, 1, 0.1f);
-		Foguete = Bala("Foguete", 4f, 3, 0.2f);
 		Fumaca = Host.Asset(Efeito("Fumaca", 4, 0.5f));
 		FumacaPulo = Host.Asset(Efeito("FumacaPulo", 4, 0.5f));
 		FumacaChao = Host.Asset(Efeito("FumacaChao", 4, 0.5f));
@@ -127,6 +126,9 @@ public static class Assets
 		Impacto.AddComponent<Impacto>()._Faisca = Faisca;
 		Vida(Impacto, 1f);
 		Host.Asset(Impacto);
+		Tiro = Bala("Tiro", 6f, 1, 0.1f);
+		TiroInimigo = Bala("TiroInimigo", 3f, 1, 0.1f);
+		Foguete = Bala("Foguete", 4f, 3, 0.2f);
 
 		// Shards: Estilhaco (characters) leaves smoke; Estilhaco2 (crates) shows one of four sprites and spins.
 		Estilhaco = Host.Asset(Estilhacos("Estilhaco", false));

@@ -12,6 +12,7 @@ public class Projetis : MonoBehaviour {
 	public bool Seeker; //Tiro de inimigo que persegue o jogador.
 	public float Velocidade; //Unidades por segundo.
 	public int Dano;
+	public GameObject _Impacto; //Faíscas criadas onde o tiro acerta.
 
 	private Vector3 Direcao;
 
@@ -50,6 +51,12 @@ public class Projetis : MonoBehaviour {
 			if(cx != null) cx.DegradaCaixa();
 			BarrilExplode ex = hit.GetComponent<BarrilExplode>();
 			if(ex != null) ex.Combustao();
+		}
+		if(_Impacto != null) {
+			// As faíscas voltam do que foi atingido, contra o voo do tiro.
+			Impacto imp = ((GameObject)Instantiate(_Impacto, transform.position, Quaternion.identity)).GetComponent<Impacto>();
+			imp.Ponto = transform.position;
+			imp.Direcao = -Direcao;
 		}
 		Destroy(gameObject);
 	}

@@ -96,6 +96,11 @@ public class JogadorTests
 		Assert.False(barril);
 		Assert.True(Jogo.Campo<float>(Main._Camera, "TmpTreme") > 0);
 
+		// The first shot to hit the soldier leaves sparks flying back from it.
+		for (int i = 0; i < 200 && soldado.Energia == 2; i++) Jogo.Quadros(1, "Fogo1");
+		Jogo.Quadros(1, "Fogo1");
+		Assert.Contains(Host.SceneObjects, go => go.name == "Impacto(Clone)" && System.Math.Abs(go.transform.position.x - soldado.transform.position.x) < 0.5f);
+		Assert.NotEqual(0, Contar("Faisca(Clone)"));
 		// The 20th shot empties the clip: the reload locks firing for 0.75 s, where a shot comes every 0.27 s.
 		for (int i = 0; i < 200 && pl.Ammo > 140; i++) Jogo.Quadros(1, "Fogo1");
 		Jogo.Segundos(0.6f, "Fogo1");
