@@ -19,10 +19,7 @@ public class Animates : MonoBehaviour {
     void Start () {
         Side = 1;
         Giro_torre = 0;
-        Velocidade = new float[1]; Velocidade[0] = 1;
-        // This second allocation replaces the one-element array, so only Velocidade[1] is set to 1
-        // and Velocidade[0] stays 0.
-        Velocidade = new float[2]; Velocidade[1] = 1;
+        Velocidade = new float[2]; Velocidade[0] = 1; Velocidade[1] = 1;
         AnPrevios = new string[2];
         AnPrevios[0] = string.Empty;
         AnPrevios[1] = string.Empty;

@@ -37,12 +37,10 @@ public class BackGround : MonoBehaviour {
 	
 	private void Ajustar_TamanhoSprite() {
 		if(AjusteSprite) {
-			// On the first call this only caches the components; the tiling is calculated on later
-			// calls, and Start makes just one call.
 			if(MF == null) {
 				MF = GetComponent<MeshFilter>().sharedMesh;
 				MR = GetComponent<MeshRenderer>();
-			} else {
+			}
 				MF = GetComponent<MeshFilter>().sharedMesh;
 				float x1 = Tools.Natural(MF.vertices[0].x - MF.vertices[3].x);
 				float x2 = Tools.Natural(MF.vertices[1].x - MF.vertices[2].x);
@@ -77,7 +75,6 @@ public class BackGround : MonoBehaviour {
 				TamX /= 2.6f; TamY /= 2.2f;
 				GetComponent<Renderer>().sharedMaterial.mainTextureScale = new Vector2(TamX,TamY);
 				OffSet = GetComponent<Renderer>().sharedMaterial.mainTextureOffset;
-			} 
 		}
 	}
 	

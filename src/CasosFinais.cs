@@ -66,6 +66,11 @@ public class CasosFinais : MonoBehaviour {
                 Dados.Seleciona_Slot(3);
                 Main.CarregarNivel();
             break;
+            case "slot4load":
+                Dados.Registrar_Slots();
+                Dados.Seleciona_Slot(4);
+                Main.CarregarNivel();
+            break;
             case "restart":
                 // Registrar_Slots is not called here, unlike the load cases.
                 Dados.Seleciona_Slot(4);

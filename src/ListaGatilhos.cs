@@ -35,9 +35,9 @@ public class ListaGatilhos : MonoBehaviour
 		if(!Main._TLApresenta) {
             Main._Player._Per.Energia = _Dados.Energia;
             Main._Player.Ammo = _Dados.Ammo;
+			Main._Player.Rockets = _Dados.Rocket;
+            Main._Player.Fuel = _Dados.Fuel;
 
-            // These minimums run before Rockets and Fuel are set from the save, so the saved
-            // values overwrite the fuel and rocket minimums. Only energy and ammo keep theirs.
             if (Main._Player._Per.Energia <= 15) Main._Player._Per.Energia = 15;
             if (Main._Player.Ammo <= 100) Main._Player.Ammo = 100;
             if (Main._Player.Fuel <= 25) Main._Player.Fuel = 25;
@@ -46,8 +46,6 @@ public class ListaGatilhos : MonoBehaviour
 			Main._Player.Score = _Dados.Pontos;
 			string cp = _Dados.ChkPoint;
             
-			Main._Player.Rockets = _Dados.Rocket;
-            Main._Player.Fuel = _Dados.Fuel;
             Main._Player.Keys = _Dados.Keys;
 
             GameObject cpx = GameObject.Find(cp);

@@ -32,9 +32,7 @@ public class PushStrike : MonoBehaviour
   {
     if(Main.Pronto)
     {
-      // Ticking stops once TmpStrike passes 0.6, so the reset past 1 never happens. A strike stays
-      // armed until a target hit clears it.
-      if(Atak && TmpStrike <= 0.6f)
+      if(Atak)
       {
         TmpStrike += Main._TimeGame[1];
         if(TmpStrike > 1f)

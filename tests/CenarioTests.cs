@@ -41,6 +41,18 @@ public class CenarioTests
 		var marca = Cenas.Obj("Marca", 0, 0);
 		Assets.Spr(marca, "marca");
 		marca.AddComponent<Desaparece>();
+		// A turning part: its looping channel plays at full speed. A tiled background takes its texture scale from its quad.
+		var giro = Cenas.Obj("Giro", 2, 1);
+		var animacao = giro.AddComponent<Animation>();
+		giro.AddComponent<Animates>().AnNome = new[] { "giro", "base" };
+		var ladrilho = Cenas.Obj("Ladrilho", 0, 0);
+		ladrilho.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] {
+			new Vector3(-0.5f, -0.5f, 0), new Vector3(0.5f, -0.5f, 0), new Vector3(-0.5f, 0.5f, 0), new Vector3(0.5f, 0.5f, 0) } };
+		var tela = ladrilho.AddComponent<MeshRenderer>();
+		tela.sharedMaterial = new Material((Shader)null);
+		var bg = ladrilho.AddComponent<BackGround>();
+		bg.AjusteSprite = true;
+		bg.Frames = new Texture[0];
 		var impacto = (GameObject)UnityEngine.Object.Instantiate(Assets.Impacto);
 		impacto.GetComponent<Impacto>().Direcao = new Vector3(1, 0, 0);
 		impacto.GetComponent<Impacto>().Ponto = new Vector3(1, 0.5f, 0);
@@ -51,6 +63,8 @@ public class CenarioTests
 		}
 		Assert.Equal(anim._Sprites[0], lampada.GetComponent<SpriteRenderer>().sprite);
 		Assert.Null(marca.GetComponent<SpriteRenderer>());
+		Assert.Equal(1f, animacao["giro"].speed);
+		Assert.Equal((1 / 2.6f, 1 / 2.2f), (tela.sharedMaterial.mainTextureScale.x, tela.sharedMaterial.mainTextureScale.y));
 		// The impact made six sparks at its point, each flying its own way at its own speed since the next frame.
 		var faiscas = UnityEngine.Object.FindObjectsOfType(typeof(VoaFaisca)).Cast<VoaFaisca>().ToArray();
 		Assert.Equal(6, faiscas.Length);

@@ -26,6 +26,8 @@ public class FaseTests
 		Jogo.Segundos(2, "Fogo1");
 		Assert.Null(GameObject.Find("Caixa1"));
 		Assert.True(Jogo.Achar<Personagem>("Soldado1").Energia <= 0);
+		Main._Player.Rockets = 0;
+		Main._Player.Fuel = 0;
 		Posiciona(5.4f);
 		Jogo.Quadros(3, "Sobe=1");
 		Assert.True(Main._MnSaving.Foco);
@@ -41,6 +43,7 @@ public class FaseTests
 		Assert.Null(GameObject.Find("Caixa1"));
 		Assert.Null(GameObject.Find("Soldado1"));
 		Assert.Equal(5.5f, Main._Player.transform.position.x, 2);
+		Assert.Equal((4, 25f), (Main._Player.Rockets, Main._Player.Fuel));
 		Assert.Equal(stats.Split('_')[2], Main._ListGat._Average.Shoots.ToString());
 	}
 

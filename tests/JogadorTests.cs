@@ -134,6 +134,16 @@ public class JogadorTests
 		var pl = Jogo.Jogador;
 		pl.Fuel = 50;
 
+		// With no ammo Fogo1 arms a punch anywhere; unspent, it is dropped after a second, so turning to the barrel hits nothing.
+		Mouse(700, 300);
+		pl.Ammo = 0;
+		Jogo.Aperta("Fogo1");
+		Jogo.Segundos(1.5f);
+		pl.Ammo = 160;
+		Mouse(100, 300);
+		Jogo.Segundos(0.5f);
+		Assert.True(barril);
+
 		// The barrel punched: it blows up.
 		Mouse(100, 300);
 		Jogo.Segundos(0.5f, "Fogo1");

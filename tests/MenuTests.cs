@@ -152,5 +152,12 @@ public class MenuTests
 		Jogo.Quadros(2);
 		Assert.Equal(0f, Main._Player.transform.position.x);
 		Assert.True(Main.Pause);
+		// A death after the restart reloads slot 4 from the game over screen.
+		Jogo.Segundos(5.5f);
+		Main._Player._Per.AbsorveHit(99, 0);
+		Jogo.Segundos(3);
+		Jogo.Aperta("Return");
+		Jogo.Segundos(2.6f);
+		Assert.Equal(15, Main._Player._Per.Energia);
 	}
 }
