@@ -141,7 +141,7 @@ public class Tools {
 	}
 
 	public static float Tamanho(Vector3 vt) {
-		return Mathf.Sqrt(vt.x * vt.x + vt.y * vt.y + vt.z * vt.z);
+		return vt.magnitude;
 	}
 
 	public static float Distancia(Vector3 vt) {
@@ -186,9 +186,7 @@ public class Tools {
 	/// Distância em x e y do objeto à câmera (Main.PosCamera).
 	/// </summary>
 	public static float PositionCamera(Transform obj) {
-		float x = obj.position.x - Main.PosCamera.x;
-		float y = obj.position.y - Main.PosCamera.y;
-		return Mathf.Sqrt(x * x + y * y);
+		return Tamanho((Vector2)obj.position - Main.PosCamera);
 	}
 
 	/// <summary>
