@@ -72,9 +72,7 @@ public class FaseTests
 		auto.Alvo = GameObject.Find("Saida1");
 		auto.ProximaFase = true;
 		Jogo.Segundos(2);
-		int telas = 0;
-		foreach (var go in Host.SceneObjects) if (go.name == "LevelComplet") telas++;
-		Assert.Equal(1, telas);
+		Assert.Equal(1, Jogo.Contar("LevelComplet"));
 		StatsEMapa();
 		Assert.Equal(Cenas.Fase1, Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("Slt1_LevelsDone"));

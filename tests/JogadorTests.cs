@@ -6,7 +6,6 @@ using Xunit;
 public class JogadorTests
 {
 	static int Contar<T>() where T : Component => Object.FindObjectsOfType(typeof(T)).Length;
-	static int Contar(string nome) => Host.SceneObjects.Count(go => go.name == nome);
 	// The mouse moved, and a frame for the player to turn to it.
 	static void Mouse(int x, int y) => Exemplo.RunLine($"mouse={x},{y}");
 
@@ -100,7 +99,7 @@ public class JogadorTests
 		for (int i = 0; i < 200 && soldado.Energia == 2; i++) Jogo.Quadros(1, "Fogo1");
 		Jogo.Quadros(1, "Fogo1");
 		Assert.Contains(Host.SceneObjects, go => go.name == "Impacto(Clone)" && System.Math.Abs(go.transform.position.x - soldado.transform.position.x) < 0.5f);
-		Assert.NotEqual(0, Contar("Faisca(Clone)"));
+		Assert.NotEqual(0, Jogo.Contar("Faisca(Clone)"));
 		// The 20th shot empties the clip: the reload locks firing for 0.75 s, where a shot comes every 0.27 s.
 		for (int i = 0; i < 200 && pl.Ammo > 140; i++) Jogo.Quadros(1, "Fogo1");
 		Jogo.Segundos(0.6f, "Fogo1");
@@ -114,10 +113,10 @@ public class JogadorTests
 		// A rocket costs one; with none left Foguete fires nothing.
 		Jogo.Segundos(1);
 		Jogo.Quadros(1, "Foguete");
-		Assert.Equal((5, 1), (pl.Rockets, Contar("Foguete(Clone)")));
+		Assert.Equal((5, 1), (pl.Rockets, Jogo.Contar("Foguete(Clone)")));
 		pl.Rockets = 0;
 		Jogo.Segundos(1.5f, "Foguete");
-		Assert.Equal((0, 0), (pl.Rockets, Contar("Foguete(Clone)")));
+		Assert.Equal((0, 0), (pl.Rockets, Jogo.Contar("Foguete(Clone)")));
 	}
 
 	[Fact]
@@ -148,7 +147,7 @@ public class JogadorTests
 		Mouse(100, 300);
 		Jogo.Segundos(0.5f, "Fogo1");
 		Assert.False(barril);
-		Assert.Equal(1, Contar("Explosao(Clone)"));
+		Assert.Equal(1, Jogo.Contar("Explosao(Clone)"));
 		Jogo.Segundos(1);
 
 		// Running over the items: fuel and the green key are taken, energy at full is refused and stays.
@@ -162,9 +161,9 @@ public class JogadorTests
 		// Three punches (0.75 s apart) break the crate: its ammo drops with four shards; running over it gives 40 bullets.
 		Jogo.Segundos(2, "Fogo1");
 		Assert.Null(GameObject.Find("Caixa1"));
-		Assert.Equal((160, 1, 4), (pl.Ammo, Contar("Item1(Clone)"), Contar("Estilhaco2(Clone)")));
+		Assert.Equal((160, 1, 4), (pl.Ammo, Jogo.Contar("Item1(Clone)"), Jogo.Contar("Estilhaco2(Clone)")));
 		Jogo.Segundos(0.5f, "Lateral=1");
-		Assert.Equal((200, 0), (pl.Ammo, Contar("Item1(Clone)")));
+		Assert.Equal((200, 0), (pl.Ammo, Jogo.Contar("Item1(Clone)")));
 	}
 
 	[Fact]

@@ -43,6 +43,7 @@ static class Jogo
 	// One press: a frame held, a frame released.
 	public static void Aperta(string tecla) { Quadros(1, tecla); Quadros(1); }
 
+	public static int Contar(string nome) => Host.SceneObjects.Count(go => go.name == nome);
 	public static T Achar<T>(string nome) where T : Component => GameObject.Find(nome).GetComponent<T>();
 	public static T Campo<T>(object o, string nome) =>
 		(T)o.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
