@@ -151,7 +151,9 @@ public class GUISprite : MonoBehaviour {
 			GUI.backgroundColor = new Color(0,0,0,0);
 			GUI.color = new Color(1,1,1,1);
 		}
-		// Fading is driven from OnGUI, so it advances once per GUI event.
-		Fade();
+		// Fading is driven from OnGUI, on the Repaint event, so it advances once per frame.
+		if(Event.current.type == EventType.Repaint){
+			Fade();
+		}
 	}
 }

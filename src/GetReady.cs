@@ -61,8 +61,8 @@ public class GetReady : MonoBehaviour {
 						}
 					}
 				}
-				// Counts on GUI events, so the timing depends on how often OnGUI runs.
-				TmpShow -= Main._TimeGame[2];
+				// Counts once a frame, on the Repaint event.
+				TmpShow -= Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
 			}
 		}
 	}

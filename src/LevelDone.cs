@@ -156,7 +156,7 @@ public class LevelDone: MonoBehaviour {
     private void OnGUI()
     {
         // OnGUI runs once per GUI event rather than once per frame. The countdowns and the fire
-        // check below run on every such call.
+        // check below act on the Repaint event only.
         if (Main.Pronto && Es_ItemSel > -2 && !MapaFase)
         {       
             // PosWord is a 25 by 25 margin scaled by Main.AspRate. Each row is placed at a
@@ -327,7 +327,7 @@ public class LevelDone: MonoBehaviour {
             }
                        
             //Cursor
-            TmpCursor=TmpCursor-Main._TimeGame[2];
+            TmpCursor=TmpCursor-(Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0);
             if (TmpCursor<=0f)
             {
                 TmpCursor=.50f;
@@ -349,7 +349,7 @@ public class LevelDone: MonoBehaviour {
 
             if (Es_ItemSel<5)
             {
-                Es_TmpEst-=Main._TimeGame[2];
+                Es_TmpEst-=Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
                 if (Es_TmpEst<=0f)
                 {
                     // Es_Estado alternates between label and value. An item's label shows when
@@ -380,7 +380,7 @@ public class LevelDone: MonoBehaviour {
 
             // A press jumps straight to the next item and restarts it on its label. Once the count
             // passes 7, MapaFase is set, and Update then hides the screen and opens the map.
-            if (Input.GetButtonUp("Fogo1") )
+            if (Input.GetButtonUp("Fogo1") && Event.current.type == EventType.Repaint)
             {
                 Es_Estado = 0;
                 Es_ItemSel++;

@@ -129,7 +129,7 @@ public class MonitorInforma : MonoBehaviour
 					// terminal closes with state 1; after an error only the code is cleared.
 					if (AlarmeOK > 0) {
 						re = "\r\n \r\n ***Password OK***";
-						AlarmeOK -= Main._TimeGame [2];
+						AlarmeOK -= Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0;
 						if (AlarmeOK <= 0) {
 							_Desk.ApagaSenha ();
 							AddVisual = string.Empty;
@@ -139,7 +139,7 @@ public class MonitorInforma : MonoBehaviour
 					} else if(AlarmeErro > 0){
 						GUI.contentColor = new Color(1, 0, 0, 1);
 						re = "\r\n \r\n !!!ERRO IN PASSWORD!!!";
-						AlarmeErro -= Main._TimeGame [2];
+						AlarmeErro -= Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0;
 						if (AlarmeErro <= 0) {
 							_Desk.ApagaSenha ();
 							AddVisual = string.Empty;
@@ -161,7 +161,7 @@ public class MonitorInforma : MonoBehaviour
 					if (_Desk.Tipo == 2) {
 
 						if (NumCursor > 0.4f) {
-							NumCursor -= Main._TimeGame [2] / 8f;
+							NumCursor -= (Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0) / 8f;
 							if (NumCursor <= 0.4f) {
 								NumCursor = 0.6f;
 							}
@@ -177,7 +177,7 @@ public class MonitorInforma : MonoBehaviour
 						// While BtnAciona runs down, the pressed-key image (index 4) replaces the
 						// normal one (index 3).
 						if (BtnAciona > 0) {
-							BtnAciona -= Main._TimeGame [2];
+							BtnAciona -= Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0;
 							tipo = 4;
 						}
 

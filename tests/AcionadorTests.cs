@@ -60,8 +60,10 @@ public class AcionadorTests
 		Jogo.Aperta("LeftArrow");
 		Assert.Equal(-1, teclado.NumeroSelecionado());
 		Jogo.Aperta("Fogo1");
+		// A wrong code shows its error for 3.75 s.
+		Jogo.Segundos(3.5f);
 		Assert.True(Escreveu("ERRO IN PASSWORD"));
-		Jogo.Segundos(4);
+		Jogo.Segundos(0.5f);
 		Assert.False(Escreveu("ERRO IN PASSWORD"));
 		foreach (var k in new[] { "RightArrow", "UpArrow", "Salto", "DownArrow", "LeftArrow", "Salto" }) Jogo.Aperta(k);
 		Assert.True(Escreveu("Password OK"));

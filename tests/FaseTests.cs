@@ -6,12 +6,16 @@ public class FaseTests
 {
 	static void Posiciona(float x) => Main._Player.transform.position = new Vector3(x, 0.25f, 0);
 
-	// The stats screen, three Fogo1 presses to the sector map, then a key once the map waits: the next level loads.
+	// The stats screen, three Fogo1 presses to the sector map (not two), then a key once the map waits: the next level loads.
 	static void StatsEMapa()
 	{
 		Jogo.Segundos(32);
-		for (int i = 0; i < 3; i++) Jogo.Aperta("Fogo1");
-		Jogo.Segundos(26);
+		for (int i = 0; i < 3; i++) { Assert.False(Jogo.Desenhou("mapa8")); Jogo.Aperta("Fogo1"); Jogo.Quadros(1); }
+		// The map's first pause lasts 2.75 s.
+		var mapa = Jogo.Achar<LevelDone>("LevelComplet")._MapShow;
+		Jogo.Segundos(2.5f);
+		Assert.Equal(0, Jogo.Campo<int>(mapa, "Estad"));
+		Jogo.Segundos(23.5f);
 		Jogo.Aperta("Return");
 		Jogo.Segundos(13);
 	}
@@ -56,7 +60,11 @@ public class FaseTests
 		Assert.NotNull(GameObject.Find("LevelComplet"));
 		Assert.True(Main.Pause);
 		Assert.True(Main.SemMenu);
-		Jogo.Segundos(8);
+		// The screen shatters for 6.5 s.
+		var quebra = Jogo.Achar<FadeOut>("New Game Object");
+		Jogo.Segundos(6);
+		Assert.True(Jogo.Campo<bool>(quebra, "Rolagem"));
+		Jogo.Segundos(2);
 		Assert.Contains(GUI.LastPass, d => d.Content == "levelcomplete");
 		StatsEMapa();
 		Assert.Equal(Cenas.Fase1, Application.loadedLevelName);
@@ -129,7 +137,10 @@ public class FaseTests
 		Assert.Equal((160, 120, 80), (nivel[0].width, nivel[1].width, nivel[2].width));
 		Jogo.Quadros(1);
 		int linhas = GUI.LastPass.FindAll(d => d.Content == "").Count;
-		Jogo.Segundos(8.1f);
+		// They stay for eight seconds.
+		Jogo.Segundos(7.5f);
+		Assert.Equal(linhas, GUI.LastPass.FindAll(d => d.Content == "").Count);
+		Jogo.Segundos(0.6f);
 		Assert.Equal(linhas - 4, GUI.LastPass.FindAll(d => d.Content == "").Count);
 	}
 }

@@ -23,6 +23,8 @@ public class MenuTests
 		Jogo.Segundos(3.2f);
 		Assert.False(Main.Pause);
 		Assert.False(Main.Fades[4].Show);
+		// The black screen then fades out over 1 s.
+		Assert.InRange(Main.Fades[4].Cor.a, 0.7f, 0.8f);
 		var musica = Main._GemMusic.GetComponent<AudioSource>();
 		Assert.True(musica.isPlaying);
 		Assert.Equal("tema0", musica.clip.name);

@@ -1,4 +1,4 @@
-// Plain stand-in for the Unity engine: immediate-mode GUI that records what each OnGUI pass drew.
+// Plain stand-in for the Unity engine: immediate-mode GUI that records what the Repaint pass of OnGUI drew.
 using System;
 using System.Collections.Generic;
 
@@ -20,6 +20,14 @@ namespace UnityEngine {
 		public static string TextField(Rect position, string text, GUIStyle style) { Draw(text, position); return text; }
 		public static string TextArea(Rect position, string text, GUIStyle style) { Draw(text, position); return text; }
 		public static void FocusControl(string name) { }
+	}
+
+	// Each frame OnGUI gets a Layout event, then a Repaint event.
+	public enum EventType { Layout, Repaint }
+
+	public class Event {
+		public static Event current = new Event();
+		public EventType type;
 	}
 
 	[Serializable]
