@@ -156,6 +156,7 @@ public class Acionador : MonoBehaviour {
 			Play_er _Col = other.GetComponent<Play_er>();
 			if(_Col != null) {
 				if(Proximidade) {
+					Pressao = true;
 				} else if(Numerico) {
 					if(Estado == 0) {
 						// Opens the keypad only on an upward move after the TempoNConsulta lockout

@@ -44,12 +44,14 @@ public class AcionadorTests
 		Jogo.Quadros(2, "Sobe=1");
 		Assert.Equal(0, botao.Estado);
 
-		// The proximity switch turns on when the player walks in and back off a while after he has passed.
+		// The proximity switch turns on when the player walks in, holds while he stays, and goes back off a while after he has passed.
 		Jogo.Quadros(20, "Lateral=-1");
 		Assert.Equal((1, "AcionaOFF"), (prox.Estado, anim.playing));
+		Jogo.Segundos(1.5f);
+		Assert.Equal(1, prox.Estado);
 		Jogo.Quadros(20, "Lateral=-1");
 		Assert.Equal((1, "AcionaON"), (prox.Estado, anim.playing));
-		Jogo.Quadros(10);
+		Jogo.Segundos(1);
 		Assert.Equal(0, prox.Estado);
 
 		// Up at the keypad opens its terminal and pauses; arrows move the key, Salto or Fogo1 press it.
