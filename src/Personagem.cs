@@ -127,9 +127,8 @@ public class Personagem : MonoBehaviour
 		AlertaHit=false;
 		TmpFumaChao=0;
 		IgnoraMargemChao=true;
-		// The starting side is taken from the sign and size of scale.x, and later flips assume it
-		// is nonzero.
-		ladoAnt=(int) transform.localScale.x;
+		// The starting side is the sign of scale.x, and later flips assume it is nonzero.
+		ladoAnt=(int) Mathf.Sign(transform.localScale.x);
 		Troca_Lado=0f;
 		LiberaEfeitoNeutro=false;
 		TmpFimFisica=1.5f;
@@ -190,7 +189,9 @@ public class Personagem : MonoBehaviour
 			//-----
 			if (Energia<=0) {
 				DeathState();	
-				_GenSom.PlayAudio(1,0f);
+				if (_GenSom!=null) {
+					_GenSom.PlayAudio(1,0f);
+				}
 				if (gameObject.GetComponent<Play_er>()) {
 					Main._ListGat._Average.Defeats++;
 					Main._ListGat._Average.Save_Average();

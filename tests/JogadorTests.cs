@@ -69,6 +69,15 @@ public class JogadorTests
 		Assert.Equal(1f, pl.transform.localScale.x);
 		Mouse(100, 300);
 		Assert.Equal(-1f, pl.transform.localScale.x);
+		// A character drawn at half scale turns once to a point on its other side, and stays turned.
+		var meio = Cenas.Obj("Meio", 3f, 0.3f);
+		meio.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		var pm = meio.AddComponent<Personagem>();
+		Cenas.Pes(meio);
+		Jogo.Quadros(1);
+		pm.Muda_Direcao(0f);
+		pm.Muda_Direcao(0f);
+		Assert.Equal(-0.5f, meio.transform.localScale.x);
 	}
 
 	[Fact]
@@ -283,5 +292,12 @@ public class JogadorTests
 		Jogo.Segundos(2.1f);
 		sold.AbsorveHit(9, 0);
 		Assert.Equal((-1, mortes + 1), (sold.Energia, Main._ListGat._Average.EnemyKills));
+		// A character without a sound source dies and is counted all the same.
+		var mudo = Cenas.Obj("Mudo", -3f, 0.3f);
+		mudo.AddComponent<Personagem>().Energia = 1;
+		Cenas.Pes(mudo);
+		Jogo.Quadros(1);
+		mudo.GetComponent<Personagem>().AbsorveHit(1, 0);
+		Assert.Equal(mortes + 2, Main._ListGat._Average.EnemyKills);
 	}
 }
