@@ -65,6 +65,7 @@ public class InimigoVisao : MonoBehaviour {
 									}
 
 
+					FirstContat = true;
 					Fora ++;
 				}
 

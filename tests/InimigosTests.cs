@@ -71,9 +71,9 @@ public class InimigosTests
 	[Fact]
 	public void Walkers_turn_at_ledges_shots_spare_their_side_and_dodgers_and_spawners_wait_for_the_camera()
 	{
-		SoldInimigo alto = null;
-		Cenas.Extra = cena => { Cenas.Chao(-2.5f, 0.3f, 1.2f); alto = Cenas.Soldado("Alto1", -2.5f, 0.55f, 1); };
+		Cenas.Extra = cena => Cenas.Chao(-2.5f, 0.3f, 1.2f);
 		try { Jogo.Nivel(); } finally { Cenas.Extra = null; }
+		var alto = Cenas.Soldado("Alto1", -2.5f, 0.55f, 1);  // made while the level runs
 		var pl = Jogo.Jogador._Per;
 		var gerador = Cenas.Obj("Gerador1", 4.6f, 0.6f).AddComponent<Gerador>();
 		gerador._Obj = Host.Asset(new GameObject("Bloco"));
