@@ -59,8 +59,10 @@ public class ListaObjetos : MonoBehaviour
 	
 	public void CheckPoint(string chkp) {
 		_Dados.ChkPoint = chkp;
-		// This saves the player values held in _Dados, not the live player values, apart from the
-		// new checkpoint name.
+		// The live energy and score are saved with the new checkpoint name, as IniciarDados
+		// restores them.
+		_Dados.Energia = Main._Player.GetComponent<Personagem>().Energia;
+		_Dados.Pontos = Main._Player.Score;
 		Dados.Registrar_SaveGeral (false, _Dados);
 	}
 	
