@@ -105,6 +105,7 @@ public class FadeOut : MonoBehaviour {
                 Boll[i][j].Captura_Tela(TexRoll);
             }
         }
+        Destroy(TexRoll);
         TmpEnd = 0;
         Rolagem = true;
     }
@@ -124,6 +125,11 @@ public class FadeOut : MonoBehaviour {
                 // The effect stops after the sum of _TimeGame[2] passes 6.5.
                 if (TmpEnd > 6.5f) {
                     Rolagem = false;
+                    for (int i = 0; i < 16; i++) {
+                        for (int j = 0; j < 10; j++) {
+                            Destroy(Boll[i][j].Tex);
+                        }
+                    }
                 }
             }
         }

@@ -162,10 +162,10 @@ public class IMech01 : MonoBehaviour {
 	void Ataque()
 	{
 
-		// After a defensive choice (DecisaoAnterior 0) the mech always attacks, so it never hides
-		// twice in a row.
+		// After a defensive choice (DecisaoAnterior -1, 0 or 2) the mech always attacks, so it never
+		// hides twice in a row.
 		int TmpRand = 1;
-		if(DecisaoAnterior != 0){
+		if(DecisaoAnterior != 0 && DecisaoAnterior != -1 && DecisaoAnterior != 2){
 			TmpRand = Main._Rand.Retorna();
 		}
 

@@ -166,7 +166,7 @@ public class LevelDone: MonoBehaviour {
 
             if (Es_ItemSel >= 0)
             {
-                tam=LevelName.width*PosWord.x;
+                tam=LevelName.width;
                 COrig.width=LevelName.width/1.25f*Main.AspRate.y;
                 COrig.height=LevelName.height/1.25f*Main.AspRate.y;
                 GUI.color=new Color(0f,0f,0f,0.50f);
