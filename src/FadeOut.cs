@@ -114,7 +114,7 @@ public class FadeOut : MonoBehaviour {
         if (Main.Pronto) {
             if (Rolagem) {
                 GUI.depth = 5;
-                float Vv = Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                float Vv = Main.TempoGUI(2);
                 for (int i = 0; i < 16; i++) {
                     for (int j = 0; j < 10; j++) {
                         Boll[i][j].Atualiza_Pos(Vv);

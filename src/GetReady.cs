@@ -62,7 +62,7 @@ public class GetReady : MonoBehaviour {
 					}
 				}
 				// Counts once a frame, on the Repaint event.
-				TmpShow -= Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+				TmpShow -= Main.TempoGUI(2);
 			}
 		}
 	}

@@ -191,7 +191,7 @@ public class HeadUpDisplay : MonoBehaviour
 				GUI.FocusControl(null);
 				GUI.DrawTexture(position,this.Nivel[2]);
 			}
-			TmpPublicado -= Event.current.type == EventType.Repaint ? Main._TimeGame[1] : 0;
+			TmpPublicado -= Main.TempoGUI(1);
 		}
 	}
 
@@ -448,7 +448,7 @@ public class HeadUpDisplay : MonoBehaviour
 				{
 					// Flips the HUD brightness between 0.75 and 0.25 alpha every 0.075 s of
 					// Main._TimeGame[0], counted on the Repaint event.
-					TmpSintila -= Event.current.type == EventType.Repaint ? Main._TimeGame[0] : 0;
+					TmpSintila -= Main.TempoGUI(0);
 					if (TmpSintila <= 0f)
 					{
 						if (_HUDSintla == true)
@@ -497,7 +497,7 @@ public class HeadUpDisplay : MonoBehaviour
 			}
 			else
 			{
-				DownShow -= Event.current.type == EventType.Repaint ? Main._TimeGame[0] : 0;
+				DownShow -= Main.TempoGUI(0);
 				GUI.depth = 2;
 				Rect position2 = new Rect(0f,0f,(float)Screen.width,(float)Screen.height);
 				GUI.DrawTexture(position2,this.Img[9]);
@@ -590,7 +590,7 @@ public class HeadUpDisplay : MonoBehaviour
 			{
 				GUI.color = new Color(0f,1f,0f,sint);
 			}
-			TmpAlerta += Event.current.type == EventType.Repaint ? Main._TimeGame[1] : 0;
+			TmpAlerta += Main.TempoGUI(1);
 			if (TmpAlerta >= 1f)
 			{
 				TmpAlerta = 0f;
@@ -615,7 +615,7 @@ public class HeadUpDisplay : MonoBehaviour
 			{
 				GUI.color = new Color(0f,1f,0f,sint);
 			}
-			TmpAlerta += Event.current.type == EventType.Repaint ? Main._TimeGame[1] : 0;
+			TmpAlerta += Main.TempoGUI(1);
 			if (TmpAlerta >= 1f)
 			{
 				TmpAlerta = 0f;

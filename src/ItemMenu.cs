@@ -243,7 +243,7 @@ public partial class ItemMenu : MonoBehaviour {
                             GUI.color = new Color(1f, 1f, 1f, TmpMuda);
                             // The highlight alpha falls from 1 at a rate of frame time / 1.75 and
                             // resets to 1 just below zero, which makes it pulse.
-                            TmpMuda -= (Event.current.type == EventType.Repaint ? Main._TimeGame[0] : 0) / 1.75f;
+                            TmpMuda -= Main.TempoGUI(0) / 1.75f;
                             if (TmpMuda <= -0.125f) {
                                 TmpMuda = 1;
                             }
@@ -256,7 +256,7 @@ public partial class ItemMenu : MonoBehaviour {
                             // The red tint fades as TmpSel counts down from 1.125; the green and
                             // blue parts of the color pass below zero at first.
                             GUI.color = new Color(1f, 1-TmpSel, 1f-TmpSel, 1);
-                            TmpSel -= Event.current.type == EventType.Repaint ? Main._TimeGame[0] : 0;
+                            TmpSel -= Main.TempoGUI(0);
                             Sop = _Ger.Aspc.y / 50;
                             if (TmpSel <= 0) {
                                 _Ger.AcionaSelecao();
@@ -300,7 +300,7 @@ public partial class ItemMenu : MonoBehaviour {
 
                         if (_Ger.ItemSelelcionado() == IDt) {
                             GUI.color = new Color(1f, 1f, 1f, TmpMuda);
-                            TmpMuda -= (Event.current.type == EventType.Repaint ? Main._TimeGame[0] : 0) / 1.75f;
+                            TmpMuda -= Main.TempoGUI(0) / 1.75f;
                             if (TmpMuda <= -0.125f) {
                                 TmpMuda = 1f;
                             }
@@ -315,7 +315,7 @@ public partial class ItemMenu : MonoBehaviour {
                             GUI.color = new Color(1f, 1f, 1f, 1);
                         } else {
                             GUI.color = new Color(1f, 1f - TmpSel, 1f - TmpSel, 1);
-                            TmpSel -= Event.current.type == EventType.Repaint ? Main._TimeGame[0] : 0;
+                            TmpSel -= Main.TempoGUI(0);
                             Sop = _Ger.Aspc.y / 10;
                             if (TmpSel <= 0) {
                                 _Ger.AcionaSelecao();

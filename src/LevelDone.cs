@@ -327,7 +327,7 @@ public class LevelDone: MonoBehaviour {
             }
                        
             //Cursor
-            TmpCursor=TmpCursor-(Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0);
+            TmpCursor=TmpCursor-Main.TempoGUI(2);
             if (TmpCursor<=0f)
             {
                 TmpCursor=.50f;
@@ -349,7 +349,7 @@ public class LevelDone: MonoBehaviour {
 
             if (Es_ItemSel<5)
             {
-                Es_TmpEst-=Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                Es_TmpEst-=Main.TempoGUI(2);
                 if (Es_TmpEst<=0f)
                 {
                     // Es_Estado alternates between label and value. An item's label shows when

@@ -131,6 +131,14 @@ public class Main : MonoBehaviour
     }
 
     /// <summary>
+    /// Clock slot i for timers stepped in OnGUI: OnGUI runs for several events each frame, so the
+    /// frame time counts on the Repaint event only.
+    /// </summary>
+    public static float TempoGUI(int i) {
+        return Event.current.type == EventType.Repaint ? _TimeGame[i] : 0;
+    }
+
+    /// <summary>
     /// Retornar o Aspect da Resolução atual da tela
     /// </summary>
     static void AspectRate() {

@@ -209,13 +209,13 @@ public class MapShow : MonoBehaviour
             {
                 // _GridFlip1 cycles from 0 to 1. Its quarters choose the flicker alphas for the
                 // grid and the target lines below.
-                _GridFlip1 += Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                _GridFlip1 += Main.TempoGUI(2);
                 if (_GridFlip1 >= 1)
                 {
                     _GridFlip1 = 0;
                 }
 
-                Temp += Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                Temp += Main.TempoGUI(2);
                 switch (Estad)
                 {
                     case 0:
@@ -408,8 +408,8 @@ public class MapShow : MonoBehaviour
                     case 5:
                         // Moves by offset * dt / 3.5 each frame, so about the full offset is
                         // covered in 3.5 s. The snap below removes any remaining drift.
-                        _Postarget.x += (_Origem.x * (Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0)) / 3.5f;
-                        _Postarget.y += (_Origem.y * (Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0)) / 3.5f;
+                        _Postarget.x += (_Origem.x * Main.TempoGUI(2)) / 3.5f;
+                        _Postarget.y += (_Origem.y * Main.TempoGUI(2)) / 3.5f;
                         if (Temp >= 3.5f)
                         {
                             Estad++;
@@ -697,7 +697,7 @@ public class MapShow : MonoBehaviour
                 if (MapAreaShow)
                 {
                     GUI.depth = 8;
-                    MapAreaFlick += Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                    MapAreaFlick += Main.TempoGUI(2);
                     float f = MapAreaFlick;
                     // A triangle wave that rises to 0.5 alpha and falls back over each second.
                     // MapAreaFlick resets after passing 1.
@@ -730,7 +730,7 @@ public class MapShow : MonoBehaviour
                 if (_AnalisShow)
                 {
                     GUI.depth = 5;
-                    _AnalisFade += Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                    _AnalisFade += Main.TempoGUI(2);
                     float f = _AnalisFade;
                     if (_AnalisFade < .5f)
                     {
@@ -797,7 +797,7 @@ public class MapShow : MonoBehaviour
                     if (_NXLevelShow)
                     {
 
-                        _NXLevelFade += Event.current.type == EventType.Repaint ? Main._TimeGame[2] : 0;
+                        _NXLevelFade += Main.TempoGUI(2);
                         if (_NXLevelFade < .5f)
                         {
                             GUI.color = new Color(1, 1, 0, 0.5f);

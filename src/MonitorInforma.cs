@@ -129,7 +129,7 @@ public class MonitorInforma : MonoBehaviour
 					// terminal closes with state 1; after an error only the code is cleared.
 					if (AlarmeOK > 0) {
 						re = "\r\n \r\n ***Password OK***";
-						AlarmeOK -= Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0;
+						AlarmeOK -= Main.TempoGUI(2);
 						if (AlarmeOK <= 0) {
 							_Desk.ApagaSenha ();
 							AddVisual = string.Empty;
@@ -139,7 +139,7 @@ public class MonitorInforma : MonoBehaviour
 					} else if(AlarmeErro > 0){
 						GUI.contentColor = new Color(1, 0, 0, 1);
 						re = "\r\n \r\n !!!ERRO IN PASSWORD!!!";
-						AlarmeErro -= Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0;
+						AlarmeErro -= Main.TempoGUI(2);
 						if (AlarmeErro <= 0) {
 							_Desk.ApagaSenha ();
 							AddVisual = string.Empty;
@@ -161,7 +161,7 @@ public class MonitorInforma : MonoBehaviour
 					if (_Desk.Tipo == 2) {
 
 						if (NumCursor > 0.4f) {
-							NumCursor -= (Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0) / 8f;
+							NumCursor -= Main.TempoGUI(2) / 8f;
 							if (NumCursor <= 0.4f) {
 								NumCursor = 0.6f;
 							}
@@ -177,7 +177,7 @@ public class MonitorInforma : MonoBehaviour
 						// While BtnAciona runs down, the pressed-key image (index 4) replaces the
 						// normal one (index 3).
 						if (BtnAciona > 0) {
-							BtnAciona -= Event.current.type == EventType.Repaint ? Main._TimeGame [2] : 0;
+							BtnAciona -= Main.TempoGUI(2);
 							tipo = 4;
 						}
 
