@@ -1,4 +1,4 @@
-// Job 10, switches and terminals: the press and proximity switches, the code keypad and the message terminal; the keypad's wrap.
+// Switches and terminals: the press and proximity switches, the code keypad and the message terminal; the keypad's wrap.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 14, scenery and camera: following, zoom, shake and parallax, sprite animation and lights, sparks, the music change.
+// Scenery and camera: following, zoom, shake and parallax, sprite animation and lights, sparks, the music change.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 15, the save data through Dados' public calls, and the rules of its strings and counters.
+// The save data through Dados' public calls, and the rules of its strings and counters.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 11 to 13 in a level: the checkpoint, the exit through the stats screen and the map, the HUD; and their rules.
+// In a level: the checkpoint, the exit through the stats screen and the map, the HUD; and their rules.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 9, the enemies: a mine, a spawn trigger whose soldiers shoot the player, the drop ship's HP bar; ledges, shot sides, spawners off camera.
+// The enemies: a mine, a spawn trigger whose soldiers shoot the player, the drop ship's HP bar; ledges, shot sides, spawners off camera.
 using System.Linq;
 using UnityEngine;
 using Xunit;

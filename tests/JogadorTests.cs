@@ -1,4 +1,4 @@
-// Jobs 5-8, the player: movement, combat, pickups and breakables, damage and game over; the rules of AddItem and AbsorveHit.
+// The player: movement, combat, pickups and breakables, damage and game over; the rules of AddItem and AbsorveHit.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1 to 4: the title's start, the main menu, the options and the pause menu, played with the keys.
+// The title's start, the main menu, the options and the pause menu, played with the keys.
 using System.Linq;
 using UnityEngine;
 using Xunit;

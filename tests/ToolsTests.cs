@@ -1,4 +1,4 @@
-// Rules of Tools that the jobs rest on: the random table, rotations, angles, camera range, level time, routes and turns.
+// Rules of Tools: the random table, rotations, angles, camera range, level time, routes and turns.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
