@@ -144,15 +144,15 @@ public class HeadUpDisplay : MonoBehaviour
 	public void MensagemShowUp()
 	{
 		Rect position = new Rect(0f,0f,0f,0f);
-		float num = 25f * Main.AspRate.y;
+		float alturaLinha = 25f * Main.AspRate.y;
 		if (TmpPublicado > 0f)
 		{
 			position.x = 0f;
 			// The backdrop starts 2.25 line heights above the newest line, so the two older lines
 			// stacked above it stay on the band.
-			position.y = 550f * Main.AspRate.y - num * 2.25f;
-			position.width = (float)Screen.width;
-			position.height = (float)Screen.height - position.y;
+			position.y = 550f * Main.AspRate.y - alturaLinha * 2.25f;
+			position.width = Screen.width;
+			position.height = Screen.height - position.y;
 			GUI.color = new Color(0f,1f,0f,0.35f);
 			GUI.depth = 20;
 			GUI.FocusControl(null);
@@ -161,8 +161,8 @@ public class HeadUpDisplay : MonoBehaviour
 			position.y = 550f * Main.AspRate.y;
 			// Texture size is halved and scaled by AspRate.y for both width and height, which
 			// keeps the text aspect ratio when the screen aspect changes.
-			position.width = (float)(this.Nivel[0].width / 2) * Main.AspRate.y;
-			position.height = (float)(this.Nivel[0].height / 2) * Main.AspRate.y;
+			position.width = (this.Nivel[0].width / 2) * Main.AspRate.y;
+			position.height = (this.Nivel[0].height / 2) * Main.AspRate.y;
 			GUI.depth = 19;
 			// Colour components above 1 brighten the newest line beyond its texture colour; it is
 			// then drawn twice to make it denser.
@@ -176,18 +176,18 @@ public class HeadUpDisplay : MonoBehaviour
 				GUI.color = new Color(0f,1f,0f,0.6f);
 				// Each older line moves up one line height (25 scaled units) and is drawn more
 				// transparent.
-				position.y -= num;
-				position.width = (float)(this.Nivel[1].width / 2) * Main.AspRate.y;
-				position.height = (float)(this.Nivel[1].height / 2) * Main.AspRate.y;
+				position.y -= alturaLinha;
+				position.width = (this.Nivel[1].width / 2) * Main.AspRate.y;
+				position.height = (this.Nivel[1].height / 2) * Main.AspRate.y;
 				GUI.FocusControl(null);
 				GUI.DrawTexture(position,this.Nivel[1]);
 			}
 			if (Nivel[2] != null)
 			{
 				GUI.color = new Color(0f,1f,0f,0.35f);
-				position.y -= num;
-				position.width = (float)(this.Nivel[2].width / 2) * Main.AspRate.y;
-				position.height = (float)(this.Nivel[2].height / 2) * Main.AspRate.y;
+				position.y -= alturaLinha;
+				position.width = (this.Nivel[2].width / 2) * Main.AspRate.y;
+				position.height = (this.Nivel[2].height / 2) * Main.AspRate.y;
 				GUI.FocusControl(null);
 				GUI.DrawTexture(position,this.Nivel[2]);
 			}
@@ -254,32 +254,30 @@ public class HeadUpDisplay : MonoBehaviour
 		GL.PushMatrix();
 		this._IndMat.SetPass(0);
 		GL.LoadOrtho();
-		Matrix4x4 identity = default(Matrix4x4);
-		identity = Matrix4x4.TRS(new Vector3(0.265f,0.89f,0f),Quaternion.Euler(0f,0f,0f),new Vector3(1f,1f,1f));
-		GL.MultMatrix(identity);
-		Vector3 vector = Tools.Euler_Rot2d(new Vector3(-0.05f,0f,0f),rooter);
+		GL.MultMatrix(Matrix4x4.TRS(new Vector3(0.265f,0.89f,0f),Quaternion.Euler(0f,0f,0f),new Vector3(1f,1f,1f)));
+		Vector3 vertice = Tools.Euler_Rot2d(new Vector3(-0.05f,0f,0f),rooter);
 		// The x and y factors are swapped so the rotated quad keeps its shape on non-reference
 		// aspect ratios.
-		vector.x *= Main.AspRate.y;
-		vector.y *= Main.AspRate.x;
+		vertice.x *= Main.AspRate.y;
+		vertice.y *= Main.AspRate.x;
 		GL.Begin(GL.QUADS);
 		GL.TexCoord2(0f,0f);
-		GL.Vertex3(vector.x,vector.y,vector.z);
-		vector = Tools.Euler_Rot2d(new Vector3(0.05f,0f,0f),rooter);
-		vector.x *= Main.AspRate.y;
-		vector.y *= Main.AspRate.x;
+		GL.Vertex3(vertice.x,vertice.y,vertice.z);
+		vertice = Tools.Euler_Rot2d(new Vector3(0.05f,0f,0f),rooter);
+		vertice.x *= Main.AspRate.y;
+		vertice.y *= Main.AspRate.x;
 		GL.TexCoord2(1f,0f);
-		GL.Vertex3(vector.x,vector.y,vector.z);
-		vector = Tools.Euler_Rot2d(new Vector3(0.05f,0.1f,0f),rooter);
-		vector.x *= Main.AspRate.y;
-		vector.y *= Main.AspRate.x;
+		GL.Vertex3(vertice.x,vertice.y,vertice.z);
+		vertice = Tools.Euler_Rot2d(new Vector3(0.05f,0.1f,0f),rooter);
+		vertice.x *= Main.AspRate.y;
+		vertice.y *= Main.AspRate.x;
 		GL.TexCoord2(1f,1f);
-		GL.Vertex3(vector.x,vector.y,vector.z);
-		vector = Tools.Euler_Rot2d(new Vector3(-0.05f,0.1f,0f),rooter);
-		vector.x *= Main.AspRate.y;
-		vector.y *= Main.AspRate.x;
+		GL.Vertex3(vertice.x,vertice.y,vertice.z);
+		vertice = Tools.Euler_Rot2d(new Vector3(-0.05f,0.1f,0f),rooter);
+		vertice.x *= Main.AspRate.y;
+		vertice.y *= Main.AspRate.x;
 		GL.TexCoord2(0f,1f);
-		GL.Vertex3(vector.x,vector.y,vector.z);
+		GL.Vertex3(vertice.x,vertice.y,vertice.z);
 		GL.End();
 		GL.PopMatrix();
 	}
@@ -331,10 +329,10 @@ public class HeadUpDisplay : MonoBehaviour
 				{
 					// Main._Rand.Retorna is handled here as returning -3..3; the result picks both
 					// the next idle face and how long it is held.
-					int num = Main._Rand.Retorna();
+					int sorteio = Main._Rand.Retorna();
 					if (AleFace == 0)
 					{
-						switch (num)
+						switch (sorteio)
 						{
 						case -3:
 							AleFace = 0;
@@ -347,7 +345,7 @@ public class HeadUpDisplay : MonoBehaviour
 						case 0:
 							AleFace = 1;
 							// Forces a positive hold, so frame 1 lasts 1/4.5 ≈ 0.22 s.
-							num = 1;
+							sorteio = 1;
 							break;
 						case 1:
 						case 2:
@@ -359,7 +357,7 @@ public class HeadUpDisplay : MonoBehaviour
 					{
 						AleFace = 0;
 					}
-					TmpFaceAl = (float)num;
+					TmpFaceAl = sorteio;
 					if (TmpFaceAl <= 0f)
 					{
 						// Non-positive values are shifted by 4, so -3 gives 1/4.5 ≈ 0.22 s and 3
@@ -382,8 +380,8 @@ public class HeadUpDisplay : MonoBehaviour
 			}
 			else if (_FCTalk > 0f)
 			{
-				int num = Main._Rand.Retorna();
-				switch (num)
+				int sorteio = Main._Rand.Retorna();
+				switch (sorteio)
 				{
 				case -3:
 				case 2:
@@ -442,7 +440,6 @@ public class HeadUpDisplay : MonoBehaviour
 			// runs out.
 			if (DownShow <= 0f)
 			{
-				Rect position = new Rect(0f,0f,0f,0f);
 				GUI.depth = 20;
 				if (TmpSintila > 0f)
 				{
@@ -462,45 +459,44 @@ public class HeadUpDisplay : MonoBehaviour
 						TmpSintila = 0.075f;
 					}
 				}
-				float num = 0.75f;
+				float alfa = 0.75f;
 				if (_HUDSintla == false)
 				{
-					num = 0.25f;
+					alfa = 0.25f;
 				}
-				HUD_Bar.Exibe_Imagem(0,false,num,1f);
+				HUD_Bar.Exibe_Imagem(0,false,alfa,1f);
 				Face.Exibe_Imagem(AleFace,false,0.5f,1f);
 				// With mult 1 the fuel bar keeps its full width; the value only drives the percent
 				// text and the red alert below 20.
-				Combustivel.Exibe_Imagem(0,num,1,Main._Player.Fuel);
-				Energia.Exibe_Imagem(0,num,Main._Player._Per.Energia,(float)Main._Player._Per.Energia);
+				Combustivel.Exibe_Imagem(0,alfa,1,Main._Player.Fuel);
+				Energia.Exibe_Imagem(0,alfa,Main._Player._Per.Energia,Main._Player._Per.Energia);
 				if (HUD_BOSS == true)
 				{
-					HPBoss.Exibe_Imagem(0,num,BossEnergia,(float)BossEnergia);
+					HPBoss.Exibe_Imagem(0,alfa,BossEnergia,BossEnergia);
 				}
-				Municao.Exibe_Imagem(0,num,1,(float)Main._Player.Ammo);
-				Missel.Exibe_Imagem(0,num,1,(float)Main._Player.Rockets);
+				Municao.Exibe_Imagem(0,alfa,1,Main._Player.Ammo);
+				Missel.Exibe_Imagem(0,alfa,1,Main._Player.Rockets);
 				// Items 1, 3 and 5 are the red, green and blue keys.
 				if (Main._Player.BuscaItem(1) == true)
 				{
-					Chave_R.Exibe_Imagem(0,false,num,1f);
+					Chave_R.Exibe_Imagem(0,false,alfa,1f);
 				}
 				if (Main._Player.BuscaItem(3) == true)
 				{
-					Chave_G.Exibe_Imagem(0,false,num,1f);
+					Chave_G.Exibe_Imagem(0,false,alfa,1f);
 				}
 				if (Main._Player.BuscaItem(5) == true)
 				{
-					Chave_B.Exibe_Imagem(0,false,num,1f);
+					Chave_B.Exibe_Imagem(0,false,alfa,1f);
 				}
 				this.MensagemShowUp();
-				this.BlinkFuelIndicator(num);
+				this.BlinkFuelIndicator(alfa);
 			}
 			else
 			{
 				DownShow -= Main.TempoGUI(0);
 				GUI.depth = 2;
-				Rect position2 = new Rect(0f,0f,(float)Screen.width,(float)Screen.height);
-				GUI.DrawTexture(position2,this.Img[9]);
+				GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),this.Img[9]);
 			}
 		}
 	}
@@ -644,7 +640,7 @@ public class HeadUpDisplay : MonoBehaviour
 			{
 				mult = 0;
 			}
-			position.width *= (float)mult;
+			position.width *= mult;
 			GUI.FocusControl(null);
 			GUI.DrawTexture(position,this.Img[num_img]);
 			// Negative values display as 0; the text is rounded to a whole number.

@@ -24,24 +24,24 @@ public class Impacto : MonoBehaviour
 	{
 		if (Main.Pronto && Pronto == false)
 		{
-			Vector3 vector = new Vector3(0f,0f,-0.5f);
+			Vector3 rotacao = new Vector3(0f,0f,-0.5f);
 			if (Direcao.x > 0f)
 			{
-				vector = new Vector3(0f,0f,0f);
+				rotacao = new Vector3(0f,0f,0f);
 			}
-			Vector3 euler = this.Direcao;
+			Vector3 euler;
 			for (int i = 0; i < 6; i++)
 			{
-				euler = Tools.Euler_Rotation(this.Direcao,vector.z,false);
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this._Faisca,this.Ponto,Quaternion.identity);
-				gameObject.transform.localEulerAngles = vector;
-				gameObject.GetComponent<VoaFaisca>().Direcao = Tools.Normal(euler);
+				euler = Tools.Euler_Rotation(this.Direcao,rotacao.z,false);
+				GameObject faisca = (GameObject)UnityEngine.Object.Instantiate(this._Faisca,this.Ponto,Quaternion.identity);
+				faisca.transform.localEulerAngles = rotacao;
+				faisca.GetComponent<VoaFaisca>().Direcao = Tools.Normal(euler);
 				// Integer division maps 10..34 to a speed of 0, 1 or 2, so some sparks get speed
 				// 0.
-				int num = UnityEngine.Random.Range(10,35);
-				num /= 12;
-				gameObject.GetComponent<VoaFaisca>().Velocidade = (float)num;
-				vector.z += 0.13f;
+				int velocidade = UnityEngine.Random.Range(10,35);
+				velocidade /= 12;
+				faisca.GetComponent<VoaFaisca>().Velocidade = velocidade;
+				rotacao.z += 0.13f;
 			}
 			// The flag makes the burst fire on the first ready frame only.
 			Pronto = true;
