@@ -39,10 +39,10 @@ public class Acionador : MonoBehaviour {
 	/// Reads and clears the press flag in one call, so each confirmation is reported only once.
 	/// </summary>
 	public bool NumeroPressao() {
-		bool temp;
-		temp = Pressao;
+		bool pressionado;
+		pressionado = Pressao;
 		Pressao = false;
-		return temp;
+		return pressionado;
 	}
 	
 	private void Start () {

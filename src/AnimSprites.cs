@@ -46,7 +46,7 @@ public class AnimSprites : MonoBehaviour {
 	private void Update () {
 		if(Main.Pronto && !Stop && !Terminou) {
 			if(TmpDelay <= 0) {
-				int temp = SptAtual;
+				int sptAnterior = SptAtual;
 				SptAtual++;
 				TmpDelay = 10;
 				if(SptAtual > _Sprites.Length-1) {
@@ -56,7 +56,7 @@ public class AnimSprites : MonoBehaviour {
 						Terminou = true;
 						// Without Loop it stops and holds the last frame instead of indexing past
 						// the array.
-						SptAtual = temp;
+						SptAtual = sptAnterior;
 					}
 				}
 				_Render.sprite = _Sprites[SptAtual];

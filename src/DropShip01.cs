@@ -221,13 +221,13 @@ public class DropShip01 : MonoBehaviour {
 
 				if(TmpDrop >= 2.0F)
 				{
-					bool x = false;
+					bool soltou = false;
 
 					for(int j=0; j< 2; j++){
 
-						// x stops the loop after the first free slot, so each tick fills one slot
+						// soltou stops the loop after the first free slot, so each tick fills one slot
 						// only.
-						if(RoboX[j] == null && x==false)
+						if(RoboX[j] == null && soltou==false)
 						{
 							
 							GameObject RoboObj = (GameObject)Instantiate( _RoboSld, _Drop.position, Quaternion.identity);
@@ -260,7 +260,7 @@ public class DropShip01 : MonoBehaviour {
 							}
 							
 							TmpDrop=0.0F;
-							x = true;
+							soltou = true;
 						}
 					}
 				}

@@ -22,10 +22,10 @@ public class Item : MonoBehaviour
 		{
 			if (hit.tag != "Ignorar")
 			{
-				Play_er component = hit.GetComponentInParent<Play_er>();
+				Play_er jogador = hit.GetComponentInParent<Play_er>();
 				// Counted and destroyed only when AddItem accepts it; a refused item stays in the
 				// scene for a later touch.
-				if (component != null && hit.tag != "Ignorar" && component.AddItem(Tipo) == true)
+				if (jogador != null && hit.tag != "Ignorar" && jogador.AddItem(Tipo) == true)
 				{
 					Main._ListGat._Average.Get_Itens++;
 					UnityEngine.Object.Destroy(base.gameObject);

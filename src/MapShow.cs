@@ -698,17 +698,17 @@ public class MapShow : MonoBehaviour
                 {
                     GUI.depth = 8;
                     MapAreaFlick += Main.TempoGUI(2);
-                    float f = MapAreaFlick;
+                    float alfa = MapAreaFlick;
                     // A triangle wave that rises to 0.5 alpha and falls back over each second.
                     // MapAreaFlick resets after passing 1.
                     if (MapAreaFlick < .5f)
                     {
-                        GUI.color = new Color(1, 1, 1, f);
+                        GUI.color = new Color(1, 1, 1, alfa);
                     }
                     else
                     {
-                        f = 1 - f;
-                        GUI.color = new Color(1, 1, 1, f);
+                        alfa = 1 - alfa;
+                        GUI.color = new Color(1, 1, 1, alfa);
                     }
                     if (MapAreaFlick > 1)
                     {
@@ -731,18 +731,18 @@ public class MapShow : MonoBehaviour
                 {
                     GUI.depth = 5;
                     _AnalisFade += Main.TempoGUI(2);
-                    float f = _AnalisFade;
+                    float alfa = _AnalisFade;
                     if (_AnalisFade < .5f)
                     {
                         // The alpha exceeds 1 in this branch (1.25 to 1.75). It falls to about
                         // 0.75 at 1.0 before the reset.
-                        f += 1.25f;
-                        GUI.color = new Color(1, 0, 0, f);
+                        alfa += 1.25f;
+                        GUI.color = new Color(1, 0, 0, alfa);
                     }
                     else
                     {
-                        f = 1.75f - f;
-                        GUI.color = new Color(1, 0, 0, f);
+                        alfa = 1.75f - alfa;
+                        GUI.color = new Color(1, 0, 0, alfa);
                     }
                     if (_AnalisFade > 1)
                     {

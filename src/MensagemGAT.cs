@@ -11,10 +11,10 @@ public class MensagemGAT : MonoBehaviour
 	{
 		// A child sprite, if present, is removed at start so the trigger itself is not visible in
 		// the scene.
-		SpriteRenderer componentInChildren = base.GetComponentInChildren<SpriteRenderer>();
-		if (componentInChildren != null)
+		SpriteRenderer sprite = base.GetComponentInChildren<SpriteRenderer>();
+		if (sprite != null)
 		{
-			UnityEngine.Object.Destroy(componentInChildren.gameObject);
+			UnityEngine.Object.Destroy(sprite.gameObject);
 		}
 		this.TmpShow = 0f;
 	}
@@ -29,10 +29,10 @@ public class MensagemGAT : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D hit)
 	{
-		Play_er component = hit.GetComponentInParent<Play_er>();
+		Play_er jogador = hit.GetComponentInParent<Play_er>();
 		// The 0.5 s cooldown stops repeated entries from re-posting the message; note that the
 		// cooldown only counts down while Main.Pronto is set.
-		if (component != null && this.TmpShow <= 0f)
+		if (jogador != null && this.TmpShow <= 0f)
 		{
 			Main._HUD.PublicaMensagem(this.Mensagem);
 			this.TmpShow = 0.5f;

@@ -106,30 +106,30 @@ public class MenuGAme : MonoBehaviour
         // the new line starts with it.
         if (Mensagem.Length > 0)
         {
-            int b = 0;
-            string _leggy = string.Empty;
-            bool o = false;
+            int colunas = 0;
+            string mensagemFormatada = string.Empty;
+            bool quebrou = false;
             for (int a = 0; a < Mensagem.Length; a++)
             {
-                b++;
+                colunas++;
                 if (Mensagem[a] == '^')
                 {
-                    _leggy += "\n";
-                    b = 0;
-                    o = true;
+                    mensagemFormatada += "\n";
+                    colunas = 0;
+                    quebrou = true;
                 }
                 else
-                    if (b > 28)
+                    if (colunas > 28)
                     if (Mensagem[a] == ' ')
                     {
-                        b = 0;
-                        _leggy += "\n";
+                        colunas = 0;
+                        mensagemFormatada += "\n";
                     }
-                if (o == false)
-                    _leggy += Mensagem[a];
-                o = false;
+                if (quebrou == false)
+                    mensagemFormatada += Mensagem[a];
+                quebrou = false;
             }
-            Mensagem = _leggy;
+            Mensagem = mensagemFormatada;
         }
         _GenSom = GetComponent<SoundVol>();
     }
@@ -238,79 +238,79 @@ public class MenuGAme : MonoBehaviour
                 { 
                     GUI.depth = 9;
                     GUI.color = new Color(1, 1, 1, 0.25f);
-                    Rect _apria = new Rect(0, 0, Screen.width, Screen.height);
-                    GUI.DrawTexture(_apria, _Imagem[3]);
+                    Rect area = new Rect(0, 0, Screen.width, Screen.height);
+                    GUI.DrawTexture(area, _Imagem[3]);
                     GUI.depth = 8;
                     GUI.color = new Color(1, 1, 1, 1);
                     if (CaixaMensagem)
                     {
-                        _apria = new Rect(Posicao.x, Posicao.y, Aspc.x, Aspc.y);
-                        GUI.DrawTexture(_apria, _Imagem[4]);
+                        area = new Rect(Posicao.x, Posicao.y, Aspc.x, Aspc.y);
+                        GUI.DrawTexture(area, _Imagem[4]);
                         GUI.depth = 7;
-                        _apria.x += 25 * Main.AspRate.x;
-                        _apria.y += 22 * Main.AspRate.y;
-                        _apria.width = Mud.x;
-                        _apria.height = Mud.y;
+                        area.x += 25 * Main.AspRate.x;
+                        area.y += 22 * Main.AspRate.y;
+                        area.width = Mud.x;
+                        area.height = Mud.y;
 
-                        GUI.DrawTexture(_apria, _ImgString);
-                        _apria.x += 35 * Main.AspRate.x;
-                        _apria.y += 55 * Main.AspRate.y;
-                        _apria.width = Mud.x;
-                        _apria.height = Mud.y;
+                        GUI.DrawTexture(area, _ImgString);
+                        area.x += 35 * Main.AspRate.x;
+                        area.y += 55 * Main.AspRate.y;
+                        area.width = Mud.x;
+                        area.height = Mud.y;
                         // Clearing keyboard focus stops the text area from capturing the arrow
                         // keys used for navigation.
                         GUI.FocusControl(null);
-                        GUI.TextArea(_apria, Mensagem, _Fonte);
+                        GUI.TextArea(area, Mensagem, _Fonte);
                     }
                     else
                         if (Loading)
                     {
-                        _apria = new Rect()
+                        area = new Rect()
                         {
                             x = Posicao.x,
                             y = Posicao.y,
                             width = Aspc.x,
                             height = Aspc.y
                         };
-                        GUI.DrawTexture(_apria, _Imagem[0]);
+                        GUI.DrawTexture(area, _Imagem[0]);
                         GUI.depth = 7;
-                        _apria.x += 60 * Main.AspRate.x;
-                        _apria.y += 22 * Main.AspRate.y;
-                        _apria.width = Mud.x;
-                        _apria.height = Mud.y;
-                        GUI.DrawTexture(_apria, _ImgString);
-                        _apria.x += 160 * Main.AspRate.x;
-                        _apria.y += 150 * Main.AspRate.y;
-                        _apria.width = 192 * Main.AspRate.x;
-                        _apria.height = 150 * Main.AspRate.x;
-                        GUI.DrawTexture(_apria, _Imagem[1]);
+                        area.x += 60 * Main.AspRate.x;
+                        area.y += 22 * Main.AspRate.y;
+                        area.width = Mud.x;
+                        area.height = Mud.y;
+                        GUI.DrawTexture(area, _ImgString);
+                        area.x += 160 * Main.AspRate.x;
+                        area.y += 150 * Main.AspRate.y;
+                        area.width = 192 * Main.AspRate.x;
+                        area.height = 150 * Main.AspRate.x;
+                        GUI.DrawTexture(area, _Imagem[1]);
                     }
                     else
                             if (Saving)
                     {
-                        _apria = new Rect()
+                        area = new Rect()
                         {
                             x = Posicao.x,
                             y = Posicao.y,
                             width = Aspc.x,
                             height = Aspc.y
                         };
-                        GUI.DrawTexture(_apria, _Imagem[0]);
+                        GUI.DrawTexture(area, _Imagem[0]);
                         GUI.depth = 7;
-                        _apria.x += 60 * Main.AspRate.x;
-                        _apria.y += 22 * Main.AspRate.y;
-                        _apria.width = Mud.x;
-                        _apria.height = Mud.y;
-                        GUI.DrawTexture(_apria, _ImgString);
-                        _apria.x += 160 * Main.AspRate.x;
-                        _apria.y += 150 * Main.AspRate.y;
-                        _apria.width = 192 * Main.AspRate.x;
-                        _apria.height = 150 * Main.AspRate.x;
-                        GUI.DrawTexture(_apria, _Imagem[4]);
+                        area.x += 60 * Main.AspRate.x;
+                        area.y += 22 * Main.AspRate.y;
+                        area.width = Mud.x;
+                        area.height = Mud.y;
+                        GUI.DrawTexture(area, _ImgString);
+                        area.x += 160 * Main.AspRate.x;
+                        area.y += 150 * Main.AspRate.y;
+                        area.width = 192 * Main.AspRate.x;
+                        area.height = 150 * Main.AspRate.x;
+                        GUI.DrawTexture(area, _Imagem[4]);
                     }
                     else
                     {
-                        _apria = new Rect()
+                        area = new Rect()
                         {
                             x = Posicao.x,
                             y = Posicao.y,
@@ -318,15 +318,15 @@ public class MenuGAme : MonoBehaviour
                             height = Aspc.y
                         };
 
-                        GUI.DrawTexture(_apria, _Imagem[0]);
+                        GUI.DrawTexture(area, _Imagem[0]);
                         GUI.depth = 7;
                         // The title is offset by the panel height on x and by a quarter of the
                         // height on y, so it scales with the panel.
-                        _apria.x += Aspc.y;
-                        _apria.y += Aspc.y / 4;
-                        _apria.width = Mud.x;
-                        _apria.height = Mud.y;
-                        GUI.DrawTexture(_apria, _ImgString);
+                        area.x += Aspc.y;
+                        area.y += Aspc.y / 4;
+                        area.width = Mud.x;
+                        area.height = Mud.y;
+                        GUI.DrawTexture(area, _ImgString);
                     }
                 }
     }

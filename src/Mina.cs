@@ -28,16 +28,16 @@ public class Mina : MonoBehaviour
 				{
 				
 					int TmpVel = 80;
-					float Tmp = Tools.Distancia((Main._Player.transform.position - transform.position));
+					float distancia = Tools.Distancia((Main._Player.transform.position - transform.position));
 					// Within 1 unit the sprite speeds from 80 to 450 to show it is armed.
-					if(Tmp < 1.0F)
+					if(distancia < 1.0F)
 					{
 						TmpVel = 450;
 						
 						
 						// At 0.6 units or less it damages itself and is neutralized, then
 						// destroyed after 0.25 seconds.
-						if(Tmp <= 0.6f)
+						if(distancia <= 0.6f)
 						{ 
 							_Per.AbsorveHit(10, 0.0f);
 							_Per.Neutralizacao();

@@ -16,8 +16,8 @@ public class MonitorInforma : MonoBehaviour
 	public class MSG_TYPE { public const int NORMAL = 0; }
 	bool Cursor;
 	float ShwCursor;
-	int coluna;
-	int linha;
+	int paragrafo;
+	int caractere;
 	string palavra;
 	float TmpAddLet;
 
@@ -72,28 +72,27 @@ public class MonitorInforma : MonoBehaviour
 					ShwCursor = 0.5f;
 				}
 
-				// coluna indexes the paragraph and linha the character inside it; one character is
-				// added every 0.025 seconds, after a 0.75 second start delay.
-				if (coluna < _Desk.Paragrafos.Length) {
+				// One character is added every 0.025 seconds, after a 0.75 second start delay.
+				if (paragrafo < _Desk.Paragrafos.Length) {
 					TmpAddLet -= Main._TimeGame [2];
 					if (TmpAddLet <= 0) {
 						// An empty paragraph is skipped without adding a newline, so it leaves no
 						// blank line.
-						if (_Desk.Paragrafos [coluna].Length > 0) {
-							palavra += _Desk.Paragrafos [coluna] [linha];
-							linha++;
+						if (_Desk.Paragrafos [paragrafo].Length > 0) {
+							palavra += _Desk.Paragrafos [paragrafo] [caractere];
+							caractere++;
 							Main._GenSom.PlayAudio (5, 0.75f);
-							// Reaching the paragraph end adds a newline and resets linha before
-							// coluna advances, so the next paragraph starts at its first
+							// Reaching the paragraph end adds a newline and resets caractere before
+							// paragrafo advances, so the next paragraph starts at its first
 							// character.
-							if (linha >= _Desk.Paragrafos [coluna].Length) {
-								linha = 0;
+							if (caractere >= _Desk.Paragrafos [paragrafo].Length) {
+								caractere = 0;
 								palavra += "\n";
-								coluna++; 
+								paragrafo++; 
 							}
 							TmpAddLet = 0.025f;
 						} else {
-							coluna++;
+							paragrafo++;
 						}
 					}
 				} 
@@ -238,8 +237,8 @@ public class MonitorInforma : MonoBehaviour
 		if (Show == 0) {
 			Main.Pause = true;
 			TmpAddLet = 0.75f;
-			coluna = 0;
-			linha = 0;
+			paragrafo = 0;
+			caractere = 0;
 			Show = 1;
 			if(dt != null){
 				_Desk = dt;

@@ -76,9 +76,9 @@ public class SoldInimigo : MonoBehaviour
       
       // This is |x|, used to reduce the offset to a facing of -1 or 1. If x is exactly 0 the
       // division is 0/0.
-      float estamos = Mathf.Sqrt(Estado.x * Estado.x);
+      float modulo = Mathf.Sqrt(Estado.x * Estado.x);
       
-      _Per.ladoAnt = (int)(Estado.x / estamos);
+      _Per.ladoAnt = (int)(Estado.x / modulo);
 
       Decisao = 0.25f;
     }
@@ -131,11 +131,11 @@ public class SoldInimigo : MonoBehaviour
         if(Decisao >= TmpAtaque)
         {
           //Mira atira
-          int TeamTarget = Main._Rand.Retorna();
+          int sorteio = Main._Rand.Retorna();
 
           // Four of the seven rolls aim high and three aim low. _Alto is active only for high
           // shots.
-          switch(TeamTarget)
+          switch(sorteio)
           {
             case -3:
             case 0:
@@ -206,9 +206,9 @@ public class SoldInimigo : MonoBehaviour
           print("Virar");
         }
 
-        float estamos = Mathf.Sqrt(Estado.x * Estado.x);
+        float modulo = Mathf.Sqrt(Estado.x * Estado.x);
 
-        _Per.ladoAnt = (int)(Estado.x / estamos) * -1;
+        _Per.ladoAnt = (int)(Estado.x / modulo) * -1;
 
         _Per.ReceberComando(_Per.ladoAnt / 30f,"Correr");
 
@@ -221,9 +221,9 @@ public class SoldInimigo : MonoBehaviour
     }
     else
     {
-      float estamos = Mathf.Sqrt(Estado.x * Estado.x);
+      float modulo = Mathf.Sqrt(Estado.x * Estado.x);
 
-      _Per.ladoAnt = (int)(Estado.x / estamos);
+      _Per.ladoAnt = (int)(Estado.x / modulo);
 
       _Per.ReceberComando(_Per.ladoAnt / 30f,"Correr");
 
@@ -300,9 +300,9 @@ public class SoldInimigo : MonoBehaviour
 
               // With no target the robot patrols: four of the seven rolls turn it for 1 s, and
               // three walk it for 2 s.
-              int TeamTarget = Main._Rand.Retorna();
+              int sorteio = Main._Rand.Retorna();
 
-              switch(TeamTarget)
+              switch(sorteio)
               {
                 case -3:
                 case -1:
