@@ -97,9 +97,8 @@ public class BackGround : MonoBehaviour {
 		}
 	}
 	
-	private Vector2 AspRate() {
-		Vector2 opt = new Vector2(Screen.width,Screen.height);
-		return opt;
+	private Vector2 TamanhoTela() {
+		return new Vector2(Screen.width,Screen.height);
 	}
 	
 	private void Start () {
@@ -108,7 +107,7 @@ public class BackGround : MonoBehaviour {
 		TmpAnima = 0;
 		PgFrame = 0;
 		TamBG = new Vector2(transform.localScale.x,transform.localScale.z);
-		Vector2 WinSize = AspRate();
+		Vector2 WinSize = TamanhoTela();
 		// Reduces each scale to its sign, 1 or -1, so mirroring is kept; a zero scale would divide
 		// by zero.
 		TamBG.x /= Tools.Natural(TamBG.x);
@@ -122,8 +121,7 @@ public class BackGround : MonoBehaviour {
 	private void Update () {
 		if(Main.Pronto) {
 			if(Girar.x != 0 || Girar.y != 0 || Girar.z != 0) {
-				Vector3 temp = Girar*Main._TimeGame[1];
-				transform.Rotate(temp); //Girar objeto sem respeitar tempo de trigonometria
+				transform.Rotate(Girar*Main._TimeGame[1]); //Girar objeto sem respeitar tempo de trigonometria
 			}
 			if(AjusteSprite) MoverBackG();
 			if(AutoSize) transform.localScale = new Vector3(TamBG.x*Main._Camera.DiferencialAsp(),1,TamBG.y*Main._Camera.DiferencialAsp());

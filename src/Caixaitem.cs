@@ -45,8 +45,7 @@ public class Caixaitem : MonoBehaviour {
 			}
 		} else {
 			//Lançar item criado
-			GameObject temp;
-			temp = (GameObject)Instantiate(_Item,transform.position,Quaternion.identity);
+			Instantiate(_Item,transform.position,Quaternion.identity);
 			//Lançar Estilhaços
 			GameObject[] _Est = new GameObject[4];
 			Vector3 posit = new Vector3(-0.9f,0.3f,0);

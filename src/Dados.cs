@@ -265,13 +265,13 @@ public class Dados : MonoBehaviour
 			if(!PlayerPrefs.HasKey("[Options]")) {
 				// Default options string: 14 fields, each ending in '_'. Load_Options only takes a
 				// field when it reaches its '_', so the final separator is needed.
-				string optStr = ((int)100) + "_" + ((int)100) + "_" +
-					((int)1) + "_" +
+				string optStr = 100 + "_" + 100 + "_" +
+					1 + "_" +
 					"Space" + "_" +
-					((int)0) + "_" + ((int)3) + "_" +
+					0 + "_" + 3 + "_" +
 					"W" + "_" + "S" + "_" + "A" + "_" + "D" + "_" + "Q" + "_" +
 					"UpArrow" + "_" + "DownArrow" + "_" +
-					((int)3) + "_";
+					3 + "_";
 
 				PlayerPrefs.SetString("[Options]", optStr);
 			}
@@ -352,8 +352,8 @@ public class Dados : MonoBehaviour
 
         public void Erase_Average() {
             // Eight zero fields, one for each counter in Load_Average, in the same order.
-            string primaryAverage = ((int)0) + "_" + ((int)0) + "_" + ((int)0) + "_" + ((int)0) + "_"
-                + ((int)0) + "_" + ((int)0) + "_" + ((int)0) + "_" + ((int)0) + "_";
+            string primaryAverage = 0 + "_" + 0 + "_" + 0 + "_" + 0 + "_"
+                + 0 + "_" + 0 + "_" + 0 + "_" + 0 + "_";
 
             PlayerPrefs.SetString("Average:" + PlayerPrefs.GetInt("Slt_Atual") + "_Stg:" + Stage, primaryAverage);
         }

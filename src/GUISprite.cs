@@ -144,7 +144,6 @@ public class GUISprite : MonoBehaviour {
 	void OnGUI () {
 		if(Cor.a > 0 && Pages.Length > 0){
 			Rect Rx = Dimensoes;
-			Rx = Dimensoes;
 			GUI.depth = guiDepth;
 			GUI.color = Cor;
 			GUI.DrawTexture(Rx,Pages[Pagina_Atual]);

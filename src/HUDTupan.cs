@@ -93,7 +93,7 @@ public class HUDTupan : MonoBehaviour {
 			}
 
 			if(Input.GetKeyDown(KeyCode.K)){
-				((Play_er)Main._Player).GetComponent<Personagem>().AbsorveHit(10,0);
+				Main._Player.GetComponent<Personagem>().AbsorveHit(10,0);
 			}
 
 			// The first ready frame sets the layout from AspRate; the panel starts at zero height.

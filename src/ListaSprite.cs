@@ -51,7 +51,7 @@ public class ListaSprite : MonoBehaviour
 			if (this.Atualiza <= 0f)
 			{
 				this.SptAtual++;
-				if ((float)this.SptAtual > this.Sequencia[this.AnimAtual].y)
+				if (this.SptAtual > this.Sequencia[this.AnimAtual].y)
 				{
 					this.SptAtual = (int)this.Sequencia[this.AnimAtual].x;
 				}

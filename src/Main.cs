@@ -142,13 +142,13 @@ public class Main : MonoBehaviour
     /// Retornar o Aspect da Resolução atual da tela
     /// </summary>
     static void AspectRate() {
-        AspRate = new Vector2((float)Screen.width, (float)Screen.height);
+        AspRate = new Vector2(Screen.width, Screen.height);
         // Scale factor relative to a base screen of 800x600. For example, a 1600x1200 screen gives
         // (2, 2).
         AspRate.x /= 800.0f;
         AspRate.y /= 600.0f;
 
-        CenterCam = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+        CenterCam = new Vector2(Screen.width / 2, Screen.height / 2);
     }
 
     void Start()

@@ -758,7 +758,7 @@ public class Play_er : MonoBehaviour
 
         Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
 
-        Rect infPos = new Rect(screenPos.x - 20, screenPos.y + 20, 0, 0);
+        Rect infPos;
         // The bar width grows with TmpHide, so at the 5 s limit it is 50 units, scaled by AspRate.
         // The y value is flipped because GUI space starts at the top of the screen.
         infPos = new Rect(screenPos.x - (24 * Main.AspRate.x), Screen.height - screenPos.y - (68 * Main.AspRate.y), Main.AspRate.x * (TmpHide * 10), Main.AspRate.y * 7);
